@@ -46,7 +46,7 @@ public class generation : MonoBehaviour
 
         if (hitColliders.Length == 0)
         {
-            int i = Random.Range(0, 9);
+            int i = Random.Range(0, 10);
 
             if (i == 0 || i == 5 || i == 7)
             {

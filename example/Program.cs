@@ -53,17 +53,23 @@ public static class Program
             Console.WriteLine("{0} \"{1}\" ({2}, {3}, {4}, {5})", control.Item1, control.Item2.Replace("\n", "\\n"), r.x, r.y, r.width, r.height);
         }
         AudioSource music = Engine.Objects().Select(found => found.GetComponent<AudioSource>()).FirstOrDefault(source => source != null && source.isPlaying);
-        string state = string.Format("scene {0}, {1}x{2}{3}, cursor {4}, volume {5}, music {6}, timeScale {7}", Engine.scene, Screen.width, Screen.height,
-            Screen.fullScreen ? " full screen" : " windowed", Screen.showCursor ? "shown" : "hidden", AudioListener.volume, music == null ? "none" : music.clip.name, Time.timeScale);
+        string state = string.Format("scene {0}, {1}x{2} {3}, cursor {4}, volume {5}, music {6}, timeScale {7}",
+            Engine.scene, Screen.width, Screen.height, Screen.fullScreen ? "full screen" : "windowed", Screen.showCursor ? "shown" : "hidden",
+            AudioListener.volume, music == null ? "none" : music.clip.name, Time.timeScale);
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player != null)
         {
             character walker = player.GetComponent<character>();
+            Global global = GameObject.FindGameObjectWithTag("Global").GetComponent<Global>();
+            // The blocks stand after Global and the player.
+            string blocks = string.Join(" ", Engine.roots.Skip(2).GroupBy(block => block.name).Select(group => group.Key + " " + group.Count()));
+            state += string.Format(", player {0} HP {1}{2}, flashlight {3}, Generations {4}, blocks {5}",
+                player.transform.position, walker.playerHP, walker.isDead ? " dead" : string.Empty, player.GetComponentInChildren<Light>().range, global.Generations, blocks);
             GameObject finBlock = Engine.roots.FirstOrDefault(block => block.name.StartsWith("finBlock"));
-            state += string.Format(", player {0} HP {1}{2}, flashlight {3}, Generations {4}, blocks {5}{6}", player.transform.position, walker.playerHP, walker.isDead ? " dead" : string.Empty,
-                player.GetComponentInChildren<Light>().range, GameObject.FindGameObjectWithTag("Global").GetComponent<Global>().Generations,
-                string.Join(" ", Engine.roots.Skip(2).GroupBy(block => block.name).Select(group => group.Key + " " + group.Count())),
-                finBlock == null ? string.Empty : ", finBlock at " + finBlock.transform.position);
+            if (finBlock != null)
+            {
+                state += ", finBlock at " + finBlock.transform.position;
+            }
         }
         Console.WriteLine(state);
     }

@@ -4,6 +4,8 @@ public class userGUI : MonoBehaviour
 {
     private bool pause;
 
+    private bool resumed;
+
     public MouseLook ml1;
 
     public MouseLook ml2;
@@ -48,10 +50,10 @@ public class userGUI : MonoBehaviour
 
         gameTime = gameTime + Time.deltaTime;
 
-        if (gameTime > 59)
+        if (gameTime >= 60)
         {
             timeMin++;
-            gameTime = 0;
+            gameTime -= 60;
         }
 
         if (timeMin > 59)
@@ -70,6 +72,7 @@ public class userGUI : MonoBehaviour
         // Пауза
         if (pause == true)
         {
+            resumed = false;
             Time.timeScale = 0;
             Screen.showCursor = true;
             ml1.enabled = false;
@@ -202,9 +205,10 @@ public class userGUI : MonoBehaviour
                 GUI.EndGroup();
             }
         }
-        // Продолжение
-        else
+        // Продолжение, один раз после паузы
+        else if (!resumed)
         {
+            resumed = true;
             Time.timeScale = 1;
             Screen.showCursor = false;
             ml1.enabled = true;

@@ -192,6 +192,8 @@ public class GameTests
         Frames(1);
         Assert.True(Shows("FIN!"));
         Assert.False(Player().GetComponent<character>().enabled);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Screen.showCursor);
 
         Click("Выход");
         Assert.Equal("mainmenu", Engine.scene);

@@ -66,8 +66,7 @@ public class userGUI : MonoBehaviour
     // Меню паузы
     private void OnGUI()
     {
-        Rect label = new Rect(50, 50, 100, 40);
-        GUI.Box(label, "Time: " + timeHour + ":" + timeMin + ":" + (int)gameTime, timer);
+        GUI.Box(new Rect(50, 50, 100, 40), "Time: " + timeHour + ":" + timeMin + ":" + (int)gameTime, timer);
 
         // Пауза
         if (pause == true)

@@ -148,8 +148,7 @@ public class mainmenu : MonoBehaviour
 
             GUI.Label(new Rect(25,  20, 100, 140), "Громкость:");
             AudioListener.volume = _FloatVolume = GUI.HorizontalSlider(new Rect(100, 26, 200, 20), _FloatVolume, 0.0f, 1.0f);
-            float Volume = _FloatVolume * 100;
-            IntVolume = (int)Volume;
+            IntVolume = (int)(_FloatVolume * 100);
             GUI.Label(new Rect(330, 20, 50, 40), IntVolume.ToString() + "%");
 
             if (GUI.Button(new Rect(100, 350, 200, 40), "Назад"))

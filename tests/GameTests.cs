@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Each job through the scenes as the example builds them. One class: Unity's state is static.
+// Each feature of the game through the scenes as the example builds them. One class: Unity's state is static.
 public class GameTests
 {
     public GameTests()
